@@ -1,0 +1,38 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+public class GameSet : MonoBehaviour
+{
+    public GameObject pauseJieMian;
+
+    public void GamePause()
+    {
+        if (!GameManager.Instance.isOver)
+        {
+            pauseJieMian.SetActive(true);
+            Time.timeScale = 0;
+        }
+    }
+
+    public void GameContinue()
+    {
+        Time.timeScale = 1;
+        pauseJieMian.SetActive(false);
+    }
+
+    public void ToEmotionCenter()
+    {
+        Application.OpenURL("https://space.example/creator");
+    }
+
+    public void PlayAgain()
+    {
+        Time.timeScale = 1;
+        SceneManager.LoadScene(1);
+    }
+
+    public void BackToMenu()
+    {
+        Time.timeScale = 1;
+        SceneManager.LoadScene(0);
+    }
+}
