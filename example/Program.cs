@@ -48,7 +48,7 @@ while (!GameManager.Instance.winMenu.activeSelf && !GameManager.Instance.loseMen
     {
         Console.WriteLine((bossShown ? "" : "Boss 出现！") + $"马里奥血条 {GameController.Instance.MLAHealthBar1.slider.value}/{GameController.Instance.MLAHealthBar1.slider.maxValue}，路易吉血条 {GameController.Instance.LYJHealthBar1.slider.value}/{GameController.Instance.LYJHealthBar1.slider.maxValue}");
         bossShown = true;
-        barTime = t + 10;
+        barTime = t + 3;
     }
     if (!paused && t >= 30)
     {
