@@ -595,7 +595,7 @@ public class GameController : MonoBehaviour
             {
                 InitEnemys("banLi", 2);
                 InitEnemys("banLiPlus", 4);
-                int[] rate2 = { 1, 1, 1, 1, 1 };
+                int[] rate2 = { 1, 1, 1 };
                 int total2 = 0;
                 for (int i = 0; i < rate2.Length; i++)
                     total2 += rate2[i];

@@ -229,7 +229,6 @@ public class PlayerSkill : MonoBehaviour
 		if(PlayerMove.Instance.yqdLevel == 0)
 		{
 			yuanQiDanObj.GetComponent<BulletSkill>().attackNum = 20;
-			yuanQiDanObj.GetComponent<BulletSkill>().deadTime = .5f;
 			Instantiate(yuanQiDanObj, yqdpos.position, Quaternion.Euler(0,0,initialRotation));
 		}
 		else if(PlayerMove.Instance.yqdLevel == 1)
