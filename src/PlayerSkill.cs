@@ -15,7 +15,7 @@ public class PlayerSkill : MonoBehaviour
 	public float sdbBeginTime;
 	public bool hasShanDianBian;
 	public int sdbAttackNum;
-	private List<GameObject> sdnEnemys;
+	private List<GameObject> sdbEnemys;
 	
 	public GameObject dlsObj;
 	public float dlsCd = 3;
@@ -344,57 +344,57 @@ public class PlayerSkill : MonoBehaviour
 			sdbAttackNum = 40;
 		}
 		//找到距离最近的5个的敌人
-		sdnEnemys = new List<GameObject>();
+		sdbEnemys = new List<GameObject>();
 		for(int i = 0; i < 5; i++)
 		{
 			GetRandomEnemy(this.transform);
 		}
-		if(sdnEnemys != null && sdnEnemys.Count > 0)
+		if(sdbEnemys != null && sdbEnemys.Count > 0)
 		{
-			for(int i = 0; i < sdnEnemys.Count; i++)
+			for(int i = 0; i < sdbEnemys.Count; i++)
 			{
-				GameObject tmpBoltObj = (GameObject)Instantiate(sdbObj, sdnEnemys[i].GetComponent<Enemy>().middlePos.position, Quaternion.identity);
-				tmpBoltObj.transform.parent = sdnEnemys[i].transform; //把闪电鞭设置为敌人的子物体
-				sdnEnemys[i].GetComponent<Enemy>().enemyBlood -= (int)(sdbAttackNum * (1 - sdnEnemys[i].GetComponent<Enemy>().defendNum));
-				if(sdnEnemys[i].GetComponent<Enemy>().enemyBlood <= 0)
+				GameObject tmpBoltObj = (GameObject)Instantiate(sdbObj, sdbEnemys[i].GetComponent<Enemy>().middlePos.position, Quaternion.identity);
+				tmpBoltObj.transform.parent = sdbEnemys[i].transform; //把闪电鞭设置为敌人的子物体
+				sdbEnemys[i].GetComponent<Enemy>().enemyBlood -= (int)(sdbAttackNum * (1 - sdbEnemys[i].GetComponent<Enemy>().defendNum));
+				if(sdbEnemys[i].GetComponent<Enemy>().enemyBlood <= 0)
 				{
-					sdnEnemys[i].GetComponent<Enemy>().enemyBlood = 0;
-					if(sdnEnemys[i].GetComponent<Enemy>().bossType == "MLA")
+					sdbEnemys[i].GetComponent<Enemy>().enemyBlood = 0;
+					if(sdbEnemys[i].GetComponent<Enemy>().bossType == "MLA")
 					{
-						GameController.Instance.SetMLAHealthBar(sdnEnemys[i].GetComponent<Enemy>().enemyBlood);
+						GameController.Instance.SetMLAHealthBar(sdbEnemys[i].GetComponent<Enemy>().enemyBlood);
 					}
-					else if(sdnEnemys[i].GetComponent<Enemy>().bossType == "LYJ")
+					else if(sdbEnemys[i].GetComponent<Enemy>().bossType == "LYJ")
 					{
-						GameController.Instance.SetLYJHealthBar(sdnEnemys[i].GetComponent<Enemy>().enemyBlood);
+						GameController.Instance.SetLYJHealthBar(sdbEnemys[i].GetComponent<Enemy>().enemyBlood);
 					}
-					sdnEnemys[i].GetComponent<Enemy>().isDead = true;
-					sdnEnemys[i].GetComponent<Animator>().SetBool("isDead", true);
-					sdnEnemys[i].GetComponent<Enemy>().transform.tag = "DeadEnemy";
-					if(null != sdnEnemys[i].transform.GetComponent<CapsuleCollider2D>())
+					sdbEnemys[i].GetComponent<Enemy>().isDead = true;
+					sdbEnemys[i].GetComponent<Animator>().SetBool("isDead", true);
+					sdbEnemys[i].GetComponent<Enemy>().transform.tag = "DeadEnemy";
+					if(null != sdbEnemys[i].transform.GetComponent<CapsuleCollider2D>())
 					{
-	        			sdnEnemys[i].transform.GetComponent<CapsuleCollider2D>().enabled = false;
+	        			sdbEnemys[i].transform.GetComponent<CapsuleCollider2D>().enabled = false;
 					}
-					else if(null != sdnEnemys[i].transform.GetComponent<BoxCollider2D>())
+					else if(null != sdbEnemys[i].transform.GetComponent<BoxCollider2D>())
 					{
-						sdnEnemys[i].transform.GetComponent<BoxCollider2D>().enabled = false;
+						sdbEnemys[i].transform.GetComponent<BoxCollider2D>().enabled = false;
 					}
 				}
 				else
 				{
-					if(sdnEnemys[i].GetComponent<Enemy>().bossType == "MLA")
+					if(sdbEnemys[i].GetComponent<Enemy>().bossType == "MLA")
 					{
-						GameController.Instance.SetMLAHealthBar(sdnEnemys[i].GetComponent<Enemy>().enemyBlood);
+						GameController.Instance.SetMLAHealthBar(sdbEnemys[i].GetComponent<Enemy>().enemyBlood);
 					}
-					else if(sdnEnemys[i].GetComponent<Enemy>().bossType == "LYJ")
+					else if(sdbEnemys[i].GetComponent<Enemy>().bossType == "LYJ")
 					{
-						GameController.Instance.SetLYJHealthBar(sdnEnemys[i].GetComponent<Enemy>().enemyBlood);
+						GameController.Instance.SetLYJHealthBar(sdbEnemys[i].GetComponent<Enemy>().enemyBlood);
 					}
-					if(sdnEnemys[i].GetComponent<Enemy>().hasHurtAnim)
+					if(sdbEnemys[i].GetComponent<Enemy>().hasHurtAnim)
 					{
-						sdnEnemys[i].GetComponent<Animator>().SetBool("isHurt", true);
+						sdbEnemys[i].GetComponent<Animator>().SetBool("isHurt", true);
 					}
 				}
-				sdnEnemys[i].GetComponent<Enemy>().isSdbSign = false; //恢复伤害标志位
+				sdbEnemys[i].GetComponent<Enemy>().isSdbSign = false; //恢复伤害标志位
 			}
 		}
 	}
@@ -721,7 +721,7 @@ public class PlayerSkill : MonoBehaviour
 			}
 			dest.GetComponent<Enemy>().isSdbSign = true; //设置标志位, 表示此敌人已经被选中
 			//把dest添加到列表
-			sdnEnemys.Add(dest);
+			sdbEnemys.Add(dest);
 			return dest; //返回最近的敌人
 		}
 		else
