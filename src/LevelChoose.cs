@@ -182,7 +182,7 @@ public class LevelChoose : MonoBehaviour
             tmpTotal += rate[i];
             if (num < tmpTotal)
             {
-                UnityEngine.MonoBehaviour.print(i);
+                print(i);
                 return i;
             }
         }

@@ -353,7 +353,7 @@ public class PlayerSkill : MonoBehaviour
 		{
 			for(int i = 0; i < sdbEnemys.Count; i++)
 			{
-				GameObject tmpBoltObj = (GameObject)Instantiate(sdbObj, sdbEnemys[i].GetComponent<Enemy>().middlePos.position, Quaternion.identity);
+				GameObject tmpBoltObj = Instantiate(sdbObj, sdbEnemys[i].GetComponent<Enemy>().middlePos.position, Quaternion.identity);
 				tmpBoltObj.transform.parent = sdbEnemys[i].transform; //把闪电鞭设置为敌人的子物体
 				sdbEnemys[i].GetComponent<Enemy>().enemyBlood -= (int)(sdbAttackNum * (1 - sdbEnemys[i].GetComponent<Enemy>().defendNum));
 				if(sdbEnemys[i].GetComponent<Enemy>().enemyBlood <= 0)
@@ -681,10 +681,10 @@ public class PlayerSkill : MonoBehaviour
 		if(enemys != null && enemys.Length != 0)
 		{
 			GameObject dest = enemys[0];
-			float distance = Vector2.Distance((Vector2)dest.transform.position, (Vector2)target.position);
+			float distance = Vector2.Distance(dest.transform.position, target.position);
 			for (int i = 0; i < enemys.Length; i++)
 			{
-				float tempDistance = Vector2.Distance ((Vector2)enemys[i].transform.position, (Vector2)target.position);
+				float tempDistance = Vector2.Distance (enemys[i].transform.position, target.position);
 				if (tempDistance < distance)
 				{
 					dest = enemys[i];
@@ -707,7 +707,7 @@ public class PlayerSkill : MonoBehaviour
 			{
 				if(!enemys[i].GetComponent<Enemy>().isSdbSign) //敌人身上标记没有受到伤害
 				{
-					float tempDistance = Vector2.Distance ((Vector2)enemys[i].transform.position, (Vector2)target.position);
+					float tempDistance = Vector2.Distance (enemys[i].transform.position, target.position);
 					if (tempDistance < distance && !enemys[i].GetComponent<Enemy>().isSdbSign)
 					{
 						dest = enemys[i];
