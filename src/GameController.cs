@@ -89,7 +89,7 @@ public class GameController : MonoBehaviour
     /// </summary>
     private void BeginHZWZ()
     {
-        GameObject obj = Instantiate(buffObjs[0], GetRandomBuffPos(), Quaternion.identity);
+        Instantiate(buffObjs[0], GetRandomBuffPos(), Quaternion.identity);
     }
 
     /// <summary>
@@ -822,84 +822,84 @@ public class GameController : MonoBehaviour
         {
             for (int i = 0; i < num; i++)
             {
-                GameObject cloneObj = Instantiate(enemyList[0], GetRandomEnemyPos(), Quaternion.identity);
+                Instantiate(enemyList[0], GetRandomEnemyPos(), Quaternion.identity);
             }
         }
         if (name == "green")
         {
             for (int i = 0; i < num; i++)
             {
-                GameObject cloneObj = Instantiate(enemyList[1], GetRandomEnemyPos(), Quaternion.identity);
+                Instantiate(enemyList[1], GetRandomEnemyPos(), Quaternion.identity);
             }
         }
         if (name == "blue")
         {
             for (int i = 0; i < num; i++)
             {
-                GameObject cloneObj = Instantiate(enemyList[2], GetRandomEnemyPos(), Quaternion.identity);
+                Instantiate(enemyList[2], GetRandomEnemyPos(), Quaternion.identity);
             }
         }
         if (name == "banLi")
         {
             for (int i = 0; i < num; i++)
             {
-                GameObject cloneObj = Instantiate(enemyList[3], GetRandomEnemyPos(), Quaternion.identity);
+                Instantiate(enemyList[3], GetRandomEnemyPos(), Quaternion.identity);
             }
         }
         if (name == "banLiPlus")
         {
             for (int i = 0; i < num; i++)
             {
-                GameObject cloneObj = Instantiate(enemyList[4], GetRandomEnemyPos(), Quaternion.identity);
+                Instantiate(enemyList[4], GetRandomEnemyPos(), Quaternion.identity);
             }
         }
         if (name == "wuGui")
         {
             for (int i = 0; i < num; i++)
             {
-                GameObject cloneObj = Instantiate(enemyList[5], GetRandomEnemyPos(), Quaternion.identity);
+                Instantiate(enemyList[5], GetRandomEnemyPos(), Quaternion.identity);
             }
         }
         if (name == "wuGuiPlus")
         {
             for (int i = 0; i < num; i++)
             {
-                GameObject cloneObj = Instantiate(enemyList[6], GetRandomEnemyPos(), Quaternion.identity);
+                Instantiate(enemyList[6], GetRandomEnemyPos(), Quaternion.identity);
             }
         }
         if (name == "deLaiWen")
         {
             for (int i = 0; i < num; i++)
             {
-                GameObject cloneObj = Instantiate(enemyList[7], GetRandomEnemyPos(), Quaternion.identity);
+                Instantiate(enemyList[7], GetRandomEnemyPos(), Quaternion.identity);
             }
         }
         if (name == "deLaiWenPlus")
         {
             for (int i = 0; i < num; i++)
             {
-                GameObject cloneObj = Instantiate(enemyList[8], GetRandomEnemyPos(), Quaternion.identity);
+                Instantiate(enemyList[8], GetRandomEnemyPos(), Quaternion.identity);
             }
         }
         if (name == "tieKui")
         {
             for (int i = 0; i < num; i++)
             {
-                GameObject cloneObj = Instantiate(enemyList[9], GetRandomEnemyPos(), Quaternion.identity);
+                Instantiate(enemyList[9], GetRandomEnemyPos(), Quaternion.identity);
             }
         }
         if (name == "tieKuiPlus")
         {
             for (int i = 0; i < num; i++)
             {
-                GameObject cloneObj = Instantiate(enemyList[10], GetRandomEnemyPos(), Quaternion.identity);
+                Instantiate(enemyList[10], GetRandomEnemyPos(), Quaternion.identity);
             }
         }
         if (name == "kuBa")
         {
             for (int i = 0; i < num; i++)
             {
-                GameObject cloneObj = Instantiate(enemyList[11], GetRandomEnemyPos(), Quaternion.identity);
+                Instantiate(enemyList[11], GetRandomEnemyPos(), Quaternion.identity);
             }
         }
         if (name == "MaLiAo")
@@ -907,7 +907,7 @@ public class GameController : MonoBehaviour
             for (int i = 0; i < num; i++)
             {
 
-                GameObject cloneObj = Instantiate(bossList[0], GetRandomEnemyPos(), Quaternion.identity);
+                Instantiate(bossList[0], GetRandomEnemyPos(), Quaternion.identity);
             }
         }
         if (name == "LuYiJi")
@@ -915,7 +915,7 @@ public class GameController : MonoBehaviour
             for (int i = 0; i < num; i++)
             {
 
-                GameObject cloneObj = Instantiate(bossList[1], GetRandomEnemyPos(), Quaternion.identity);
+                Instantiate(bossList[1], GetRandomEnemyPos(), Quaternion.identity);
             }
         }
     }
