@@ -6,12 +6,12 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// 每个任务（../shared/JOBS.md 的 J1-J14）一个短测试
+/// 每个玩法一个短测试
 /// </summary>
 public class JobTests
 {
     [Fact]
-    public void J1_WavesOfTheLevelsKindsAppearOnTheCircle()
+    public void WavesOfTheLevelsKindsAppearOnTheCircle()
     {
         Game.Play(running: true);
         PlayerMove.Instance.hasYuanQiDan = false;
@@ -29,7 +29,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J2_BuffAppearsInsideTheField()
+    public void BuffAppearsInsideTheField()
     {
         Game.Play(running: true);
         PlayerMove.Instance.hasYuanQiDan = false;
@@ -40,7 +40,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J3_BossesWakeOnceAtLevel20WithBarsThatFall()
+    public void BossesWakeOnceAtLevel20WithBarsThatFall()
     {
         Game.Play(running: true);
         PlayerMove.Instance.hasYuanQiDan = false;
@@ -61,7 +61,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J4_EnergyBallsFlyToTheNearestEnemyAndHurtIt()
+    public void EnergyBallsFlyToTheNearestEnemyAndHurtIt()
     {
         Game.Play();
         PlayerMove p = PlayerMove.Instance;
@@ -95,7 +95,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J5_WhipStrikesTheFiveNearestEnemies()
+    public void WhipStrikesTheFiveNearestEnemies()
     {
         Game.Play();
         GameObject[] enemies = Enumerable.Range(2, 6).Select(d => Game.Spawn(0, Game.PlayerPos + new Vector3(d, 0))).ToArray();
@@ -115,7 +115,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J6_MarbleFallsInsideItsRangeAndHurts()
+    public void MarbleFallsInsideItsRangeAndHurts()
     {
         Game.Play();
         PlayerSkill s = PlayerSkill.Instance;
@@ -138,7 +138,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J7_FistsShownByLevelAndTurning()
+    public void FistsShownByLevelAndTurning()
     {
         Game.Play();
         PlayerSkill s = PlayerSkill.Instance;
@@ -155,7 +155,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J8_DeflectedHitsDoNoHarmAndShowJhf()
+    public void DeflectedHitsDoNoHarmAndShowJhf()
     {
         Game.Play();
         PlayerMove p = PlayerMove.Instance;
@@ -188,7 +188,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J9_KillsGiveExperienceOnceAndLevelUpPauses()
+    public void KillsGiveExperienceOnceAndLevelUpPauses()
     {
         Game.Play();
         GameManager m = GameManager.Instance;
@@ -205,7 +205,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_ChoiceOffersThreeSkillsBelowLevel7AndPickingRaisesOne()
+    public void ChoiceOffersThreeSkillsBelowLevel7AndPickingRaisesOne()
     {
         Game.Play();
         PlayerMove p = PlayerMove.Instance;
@@ -247,7 +247,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J11_KillingBothBossesWinsAndKeepsTheBetterScore()
+    public void KillingBothBossesWinsAndKeepsTheBetterScore()
     {
         int best = PlayerPrefs.GetInt("Map1MaxScore", 0) + 10;
         WinWith(best, 3725);
@@ -264,7 +264,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J12_LosingShowsTheLoseMenuWithTheTime()
+    public void LosingShowsTheLoseMenuWithTheTime()
     {
         Game.Play();
         GameManager m = GameManager.Instance;
@@ -282,7 +282,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J13_MenuShowsTheKeptBestScore()
+    public void MenuShowsTheKeptBestScore()
     {
         PlayerPrefs.SetInt("Map1MaxScore", 42);
         PlayerPrefs.SetFloat("Map1MaxTime", 37230);
@@ -292,7 +292,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J14_PauseContinueAndMenuButtons()
+    public void PauseContinueAndMenuButtons()
     {
         Game.Play();
         GameManager m = GameManager.Instance;

@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// 任务所依赖的规则与分支
+/// 玩法所依赖的规则与分支
 /// </summary>
 public class RuleTests
 {
